@@ -9,15 +9,15 @@ public class FPSInputController : MonoBehaviour {
     private Gun _gun;
     private GunHanddle gunHanddle;
     private FPSController FPSmotor;
-	private TouchScreenVal touchMove; 
-	private TouchScreenVal touchAim;
-	private TouchScreenVal touchShoot;
-	private TouchScreenVal touchZoom;
+	public TouchScreenVal touchMove; 
+	public TouchScreenVal touchAim;
+	public TouchScreenVal touchShoot;
+	public TouchScreenVal touchZoom;
 	GameObject PlayerN;
 	public Texture2D ShootingBt;
 	private GUITexture BulletReloadBtn;
-	private GUITexture ShootingBtn;
-	private GUITexture ZommingBtn;
+	public GUITexture ShootingBtn;
+	public GUITexture ZommingBtn;
 	private bool isHide;
 	public GUITexture healthBar;
 	GUITexture closeButton;
@@ -63,7 +63,7 @@ public class FPSInputController : MonoBehaviour {
 	public static int roundedRestSeconds; 
     private int displaySeconds;
     private int displayMinutes;
-	int countDownSeconds;
+	public int countDownSeconds;
     string text;
     
     void Start()
@@ -190,10 +190,12 @@ public class FPSInputController : MonoBehaviour {
 		float Timer = Time.time - startTime;
 			totalTime = (int)Mathf.Round (initTime-Timer);
 
-			// countDownSeconds is never set in this class, so it stays 0 and restSeconds is minus
-			// the elapsed time.
+			// countDownSeconds is the level's time, set in the scene.
 			restSeconds = countDownSeconds- Timer;
 			roundedRestSeconds = Mathf.CeilToInt(restSeconds);
+			displayMinutes = roundedRestSeconds / 60;
+			displaySeconds = roundedRestSeconds % 60;
+			timstring = string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds);
 			if (!Gamepause) {
 				GUI.Label (new Rect (Screen.width/2.22f, Screen.height/15f, Screen.width/3,Screen.height/3), timstring, myStyle);
             }

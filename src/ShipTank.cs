@@ -58,4 +58,11 @@ public class ShipTank : MonoBehaviour {
 		
 		
 	}
+
+	void ShakeScreen()
+	{
+		Camera.main.GetComponent<CameraShakeNew>().shakeDuration = 1;
+		Camera.main.GetComponent<CameraShakeNew>().shakeAmount = 0.05f;
+		Camera.main.GetComponent<CameraShakeNew>().decreaseFactor = 2;
+	}
 }
