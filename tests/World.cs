@@ -11,6 +11,7 @@ using Xunit;
 public class World
 {
 	protected Transform player;
+	protected GameManager manager;
 
 	public World ()
 	{
@@ -54,7 +55,7 @@ public class World
 	/// </summary>
 	protected GameManager Level (params int[] areaTargets)
 	{
-		GameManager manager = Add<GameManager> ("GameManager");
+		manager = Add<GameManager> ("GameManager");
 		manager.areaTargets = areaTargets;
 		manager.currentArea = 1;
 		manager.allPlayerGuns = Make ("guns");

@@ -61,6 +61,8 @@ namespace UnityEngine
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
 		public static bool operator == (Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
 		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
+		public override bool Equals (object other) { return other is Vector3 v && this == v; }
+		public override int GetHashCode () { return 0; }
 
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
@@ -181,8 +183,15 @@ namespace UnityEngine
 					ey = (float)Math.Atan2 (-m20, m00);
 					ez = 0;
 				}
-				return new Vector3 (Mathf.Repeat (ex * Mathf.Rad2Deg, 360), Mathf.Repeat (ey * Mathf.Rad2Deg, 360), Mathf.Repeat (ez * Mathf.Rad2Deg, 360));
+				return new Vector3 (Degrees (ex), Degrees (ey), Degrees (ez));
 			}
+		}
+
+		static float Degrees (float radians)
+		{
+			float degrees = radians * Mathf.Rad2Deg;
+			degrees = degrees < 0 && degrees > -1e-4f ? 0 : Mathf.Repeat (degrees, 360);
+			return degrees >= 360 ? 0 : degrees;
 		}
 
 		public static Quaternion LookRotation (Vector3 forward)
