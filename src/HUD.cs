@@ -19,8 +19,7 @@ public class HUD : MonoBehaviour {
 	public void HurtPlayer (int value) {
 		health = Mathf.Max (health - value, 0);
 		healthBar.pixelInset = new Rect (healthBar.pixelInset.x, healthBar.pixelInset.y, fullWidth * health / 100, healthBar.pixelInset.height);
-		if (health == 0 && !FPSInputController.Gamepause) {
-			print ("level failed");
+		if (health == 0) {
 			levelFailedPage.SetActive (true);
 			// Stops the touch controls.
 			FPSInputController.Gamepause = true;

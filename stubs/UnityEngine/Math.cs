@@ -20,8 +20,6 @@ namespace UnityEngine
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
 		public static Vector2 operator / (Vector2 a, float d) { return new Vector2 (a.x / d, a.y / d); }
-		public static bool operator == (Vector2 a, Vector2 b) { return (a - b).magnitude < 1e-5f; }
-		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 
@@ -136,9 +134,6 @@ namespace UnityEngine
 			Vector3 t = Vector3.Cross (u, v) * 2;
 			return v + t * q.w + Vector3.Cross (u, t);
 		}
-
-		public static bool operator == (Quaternion a, Quaternion b) { return Math.Abs (Dot (a, b)) > 0.999999f; }
-		public static bool operator != (Quaternion a, Quaternion b) { return !(a == b); }
 
 		static float Dot (Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
@@ -296,8 +291,6 @@ namespace UnityEngine
 
 		public static Color white { get { return new Color (1, 1, 1, 1); } }
 		public static Color cyan { get { return new Color (0, 1, 1, 1); } }
-		public static bool operator == (Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
-		public static bool operator != (Color x, Color y) { return !(x == y); }
 	}
 
 	public struct Rect
