@@ -27,8 +27,8 @@ public class DamageManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs once: the soldier falls, stops, is counted as Hit_Tank counts a tank, and is removed
-	/// after 3 seconds.
+	/// Runs once: the soldier falls, stops with its children, takes no more bullets, is counted as
+	/// Hit_Tank counts a tank, and is removed after 3 seconds.
 	/// </summary>
 	public void Dead (int deadType) {
 		if (isDead) {
@@ -38,11 +38,14 @@ public class DamageManager : MonoBehaviour {
 		hp = 0;
 		GetComponentInChildren<Animator> ().SetInteger ("deadType", deadType);
 		GetComponentInChildren<Animator> ().SetTrigger ("dead");
-		foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour> ()) {
+		foreach (MonoBehaviour behaviour in GetComponentsInChildren<MonoBehaviour> ()) {
 			if (behaviour != this) {
 				behaviour.StopAllCoroutines ();
 				behaviour.enabled = false;
 			}
+		}
+		foreach (Collider collider in GetComponentsInChildren<Collider> ()) {
+			collider.enabled = false;
 		}
 		GameManager.EnemyCount++;
 		GameManager.enemiesKilled++;

@@ -144,13 +144,13 @@ public class EnemyHiding : MonoBehaviour
 				walk ();
 			}
 
-			if (currentWayPoint < wayPointListArea2.Length&&area==2) {
+			if (currentWayPoint < wayPointListArea2.Length&&area==2&&isChanging==true) {
 				if (targetWayPoint == null)
 					targetWayPoint = wayPointListArea2 [currentWayPoint];
 				walk ();
 			}
 
-			if (currentWayPoint < wayPointListArea3.Length&&area==3) {
+			if (currentWayPoint < wayPointListArea3.Length&&area==3&&isChanging==true) {
 				if (targetWayPoint == null)
 					targetWayPoint = wayPointListArea3 [currentWayPoint];
 				walk ();
@@ -182,6 +182,7 @@ public class EnemyHiding : MonoBehaviour
 				area++;
 				print ("changed to  area " + area);
 				currentWayPoint = 0;
+				targetWayPoint = null;
 				// The one-second tweens snap the soldier into the end pose of the finished route.
 				iTween.MoveTo(gameObject,iTween.Hash("x",area1TweenObj.transform.position.x,"y",area1TweenObj.transform.position.y,"z", area1TweenObj.transform.position.z,"time",1,"delay",0,"easetype","easeOutExpo"));
 
@@ -208,6 +209,7 @@ public class EnemyHiding : MonoBehaviour
 				area++;
 				print ("changed to  area " + area);
 				currentWayPoint = 0;
+				targetWayPoint = null;
 				iTween.MoveTo(gameObject,iTween.Hash("x",area2TweenObj.transform.position.x,"y",area2TweenObj.transform.position.y,"z",area2TweenObj.transform.position.z,"time",1,"delay",0,"easetype","easeOutExpo"));
 
 				iTween.RotateTo(gameObject,iTween.Hash("x",area2TweenObj.transform.eulerAngles.x,"y",area2TweenObj.transform.eulerAngles.y,"z",area2TweenObj.transform.eulerAngles.z,"time",1,"delay",0,"easetype","easeOutExpo"));
@@ -236,6 +238,7 @@ public class EnemyHiding : MonoBehaviour
 
 				print ("changed to  area " + area);
 				currentWayPoint = 0;
+				targetWayPoint = null;
 				iTween.MoveTo (gameObject, iTween.Hash ("x", area3TweenObj.transform.position.x, "y", area3TweenObj.transform.position.y, "z", area3TweenObj.transform.position.z, "time", 1, "delay", 0, "easetype", "easeOutExpo"));
 
 				iTween.RotateTo (gameObject, iTween.Hash ("x", area3TweenObj.transform.eulerAngles.x, "y", area3TweenObj.transform.eulerAngles.y, "z", area3TweenObj.transform.eulerAngles.z, "time", 1, "delay", 0, "easetype", "easeOutExpo"));

@@ -33,7 +33,7 @@ public class Hit_Head : AS_BulletHiter {
 
 	public void headtext()
 	{
-
+		isheadhit=false;
 	}
 
 

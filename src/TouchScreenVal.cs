@@ -32,11 +32,11 @@ public class TouchScreenVal {
 	}
 
 	/// <summary>
-	/// A touch, or the mouse, is down inside the area.
+	/// A touch, or the mouse, goes down inside the area on this frame.
 	/// </summary>
 	public bool OnTouchPress () {
 		foreach (Touch touch in Touches (true)) {
-			if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled && AreaTouch.Contains (touch.position)) {
+			if (touch.phase == TouchPhase.Began && AreaTouch.Contains (touch.position)) {
 				return true;
 			}
 		}

@@ -77,8 +77,12 @@ public class EnemyTests : World
 		Hit_Head head = Add<Hit_Head> ("head", soldier.transform);
 		head.RootObject = soldier.gameObject;
 		head.headSkull = Host.Prefab (new GameObject ("skull"));
+		head.gameObject.AddComponent<BoxCollider> ();
 		Host.Frame ();
 		head.OnHit (new RaycastHit (), null);
+		Assert.True (Hit_Head.isheadhit);
+		Add<AS_Bullet> ("bullet", null, new Vector3 (0, 0, -5));
+		Host.Frame ();
 		DamageManager damage = soldier.GetComponent<DamageManager> ();
 		Assert.Equal (0, damage.hp);
 		Assert.Equal (0, damage.GetComponent<Animator> ().integers ["deadType"]);
@@ -87,6 +91,8 @@ public class EnemyTests : World
 		Assert.Equal (1, GameManager.headShot);
 		Assert.Equal (150, GameManager.levelReward);
 		Assert.Equal (1, GameManager.enemiesKilled);
+		Host.Run (2);
+		Assert.False (Hit_Head.isheadhit);
 	}
 
 	[Fact]
@@ -166,7 +172,10 @@ public class EnemyTests : World
 		soldier.yRot = 90;
 		soldier.wayPointList = new Transform[] { Make ("next", null, new Vector3 (0, 0, 6)).transform };
 		soldier.area1TweenObj = soldier.wayPointList [0].gameObject;
-		soldier.wayPointListArea2 = soldier.wayPointListArea3 = new Transform[0];
+		Transform first = Make ("first", null, new Vector3 (4, 0, 6)).transform;
+		soldier.wayPointListArea2 = new Transform[] { first, Make ("second", null, new Vector3 (4, 0, 10)).transform };
+		soldier.area2TweenObj = soldier.wayPointListArea2 [1].gameObject;
+		soldier.wayPointListArea3 = new Transform[0];
 		Host.Frame ();
 		GameManager.sendAlert = true;
 		Host.Run (1);
@@ -175,13 +184,22 @@ public class EnemyTests : World
 		Assert.Equal (6, fire.plays);
 		Assert.Equal (98, Health);
 		Assert.Equal (1, soldier.area);
-		Host.Run (9.2f);
+		for (int i = 0; i < 1000 && soldier.area == 1; i++)
+			Host.Frame ();
 		Assert.Equal (2, soldier.area);
+		Assert.Equal (0, soldier.currentWayPoint);
 		Assert.Contains ("reached and shooting", Host.log);
 		Assert.Equal (new Vector3 (0, 0, 6), soldier.transform.position);
 		Assert.Equal (96, Health);
 		Host.Run (4);
 		Assert.Equal (94, Health);
+		bool reached = false;
+		for (int i = 0; i < 1000 && soldier.area == 2; i++) {
+			Host.Frame ();
+			reached |= soldier.transform.position == first.position;
+		}
+		Assert.True (reached);
+		Assert.Equal (3, soldier.area);
 	}
 
 	[Theory]
@@ -273,6 +291,11 @@ public class EnemyTests : World
 		Host.Run (5);
 		Assert.Equal (new string[] { "shoot", "reload", "idle", "shoot" }, Triggers (model.transform).ToArray ());
 		Assert.Equal (96, Health);
+		Host.Run (3);
+		runner.gameObject.AddComponent<DamageManager> ().hp = 0;
+		Host.Run (3.1f);
+		Assert.Equal (96, Health);
+		Assert.False (runner);
 	}
 
 	[Fact]

@@ -45,12 +45,16 @@ public class PlayerTests : World
 	public void ZoomButtonTogglesTheScope ()
 	{
 		Level ();
-		Controls ();
+		FPSInputController input = Controls ();
 		Host.Frame ();
 		Touch (1150, 350, TouchPhase.Began);
 		Assert.Equal (20, Camera.main.fieldOfView);
 		Touch (1150, 350, TouchPhase.Began);
 		Assert.Equal (60, Camera.main.fieldOfView);
+		input.touchZoom = new TouchScreenVal { AreaTouch = new Rect (800, 500, 100, 100) };
+		Touch (850, 550, TouchPhase.Began);
+		Touch (850, 550, TouchPhase.Moved);
+		Assert.Equal (20, Camera.main.fieldOfView);
 	}
 
 	RotationController Aiming (out Transform pivot, out Transform segment)
