@@ -117,17 +117,14 @@ public class FPSInputController : MonoBehaviour {
             // held at once.
             Input.multiTouchEnabled = true;
 
-            // The outer loop only supplies the phase check; each inner pass re-reads touch i, so
-            // one began touch tests every active touch against the buttons, and several began
-            // touches in a frame repeat those tests.
+            // Each touch that begins this frame is tested once, at its own position, against the
+            // buttons.
             foreach (Touch Firetouch in Input.touches)
             {
-                for (int i = 0; i < Input.touchCount; i++)
-                {
                     if (Firetouch.phase == TouchPhase.Began)
                     {
                         Rect r = ShootingBtn.GetScreenRect();
-                        Touch t = Input.GetTouch(i);
+                        Touch t = Firetouch;
                         // Shoot and Zoom can both fire from one touch when the button rectangles
                         // overlap, and again through touchShoot and touchZoom further down in the
                         // same frame.
@@ -137,7 +134,7 @@ public class FPSInputController : MonoBehaviour {
                         }
                         Rect m_rect = ZommingBtn.GetScreenRect();
 
-                        Touch m_touch = Input.GetTouch(i);
+                        Touch m_touch = Firetouch;
                         if (m_rect.Contains(m_touch.position))
                         {
                             gunHanddle.Zoom();
@@ -146,7 +143,6 @@ public class FPSInputController : MonoBehaviour {
 
                         }
                     }
-                }
             }
             Vector2 rotationVector = touchMove.OnDragDirection(true);
             FPSmotor.Aim(rotationVector);

@@ -28,6 +28,9 @@ public class PlayerTests : World
 		Assert.True (ahead.blastParticle.activeSelf);
 		Assert.False (beside.blastParticle.activeSelf);
 		Assert.Null (GameObject.Find ("bullet(Clone)"));
+		Host.Touches (new Touch { position = new Vector2 (1150, 150), phase = TouchPhase.Stationary }, new Touch { position = new Vector2 (1150, 250), phase = TouchPhase.Began });
+		Host.Frame ();
+		Assert.Null (GameObject.Find ("bullet(Clone)"));
 	}
 
 	[Fact]
@@ -47,7 +50,8 @@ public class PlayerTests : World
 		Level ();
 		FPSInputController input = Controls ();
 		Host.Frame ();
-		Touch (1150, 350, TouchPhase.Began);
+		Host.Touches (new Touch { position = new Vector2 (1150, 350), phase = TouchPhase.Began }, new Touch { position = new Vector2 (1150, 250), phase = TouchPhase.Began });
+		Host.Frame ();
 		Assert.Equal (20, Camera.main.fieldOfView);
 		Touch (1150, 350, TouchPhase.Began);
 		Assert.Equal (60, Camera.main.fieldOfView);
