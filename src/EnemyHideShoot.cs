@@ -48,11 +48,11 @@ public class EnemyHideShoot : MonoBehaviour {
 			isReached = true;
 			Myself.GetComponent<Animator> ().SetTrigger ("shootIdle");
 			GetComponent<BodyRotateSegmentEnemy> ().enabled = true;
-			// Accepts a facing inside the one-degree band [yRot - 1, yRot]; localEulerAngles.y is
-			// reported in 0 to 360, so yRot should be given in that range.
-			if (transform.transform.localEulerAngles.y <= yRot) {
-				if (transform.transform.localEulerAngles.y >= yRot - 1) {
+			// Accepts a facing within a degree of yRot, on either side.
+			if (Mathf.DeltaAngle (yRot, transform.transform.localEulerAngles.y) <= 1) {
+				if (Mathf.DeltaAngle (yRot, transform.transform.localEulerAngles.y) >= -1) {
 					isRunning = false;
+					StopCoroutine ("StartShooting");
 					StartCoroutine ("StartShooting");
 
 				}

@@ -107,9 +107,10 @@ public class EnemyHiding : MonoBehaviour
 			isReached = true;
 			Myself.GetComponent<Animator> ().SetTrigger ("shootIdle");
 			GetComponent<BodyRotateSegmentEnemy> ().enabled = true;
-			// The shooting cycle starts only once local yaw is within [yRot - 1, yRot].
-			if (transform.transform.localEulerAngles.y <= yRot) {
-				if (transform.transform.localEulerAngles.y >= yRot - 1) {
+			// The shooting cycle starts only once local yaw is within a degree of yRot, on either
+			// side.
+			if (Mathf.DeltaAngle (yRot, transform.transform.localEulerAngles.y) <= 1) {
+				if (Mathf.DeltaAngle (yRot, transform.transform.localEulerAngles.y) >= -1) {
 					isRunning = false;
 					StartCoroutine ("StartShooting");
 
@@ -389,8 +390,8 @@ public class EnemyHiding : MonoBehaviour
 	public void HurtAndShootAgain()
 	{
 		shootStartTime = 2.5f;
-		// The cycle restarts unless the soldier is both on the first run and changing areas.
-		if (isRunning == false || isChanging == false) {
+		// The cycle restarts only at cover, neither on the first run nor while changing areas.
+		if (isRunning == false && isChanging == false) {
 			Myself.GetComponent<Animator> ().SetTrigger ("hurt");
 			StopCoroutine ("StartShooting");
 			// StartCoroutine cannot run on an inactive object, so the restart is skipped then.

@@ -35,11 +35,14 @@ public class EnemyMachineGun : MonoBehaviour {
 
 		if (GameManager.sendAlert == true && isAlert == false) {
 			isAlert = true;
-			// This Lerp runs for a single frame only.
+			// The turn toward yRot goes on below while the gunner is not running.
 			transform.localRotation = Quaternion.Lerp (transform.localRotation, Quaternion.Euler (transform.localEulerAngles.x, yRot, transform.localEulerAngles.z), Time.deltaTime * speed);
 			StopCoroutine ("StartShooting");
 			StartCoroutine ("StartShooting");
 			GetComponent<BodyRotateSegmentEnemy> ().enabled = true;
+		}
+		if (isAlert == true && isRunning == false) {
+			transform.localRotation = Quaternion.Lerp (transform.localRotation, Quaternion.Euler (transform.localEulerAngles.x, yRot, transform.localEulerAngles.z), Time.deltaTime * speed);
 		}
 
 		if (isRunning == true && isReached == false) {
@@ -52,10 +55,11 @@ public class EnemyMachineGun : MonoBehaviour {
 			isReached = true;
 			Myself.GetComponent<Animator> ().SetTrigger ("shootIdle");
 			GetComponent<BodyRotateSegmentEnemy> ().enabled = true;
-			// Exact float equality on euler y; shooting starts here only if that value is hit
-			// exactly.
-			if (transform.eulerAngles.y == yRot) {
+			// Shooting starts once local yaw is within a degree of yRot, and replaces any cycle
+			// the alert started on the way.
+			if (Mathf.Abs (Mathf.DeltaAngle (yRot, transform.localEulerAngles.y)) <= 1) {
 				isRunning = false;
+				StopCoroutine ("StartShooting");
 				StartCoroutine ("StartShooting");
 
 			}

@@ -48,8 +48,6 @@ public class EnemyTank : MonoBehaviour {
 			
 			randomShootTime = (int)Random.Range (4, 8);
 			
-			Invoke("ShakeScreen", 0.5f);
-			
 			yield return new WaitForSeconds (randomShootTime);
 			GetComponentInChildren<EnemyShoot>().Shoot();
 			if(PlayerPrefs.GetInt("soundKey")==0)

@@ -52,6 +52,7 @@ public class EnemyWayPoints : MonoBehaviour
                 {
                     isRunRandomly = false;
                     currentWayPoint = 0;
+                    targetWayPoint = null;
                     GetComponentInChildren<Enemy>().StartCoroutine("CurrentSecondTypeAnimations");
                 }
             }

@@ -6,8 +6,16 @@ public class FreeGiftTimer : MonoBehaviour {
 	public UnityEngine.UI.Text TimerGui;
 	public float Minutes,Seconds;
 	public static bool FreeGiftWon;
+	static FreeGiftTimer instance;
 	
 	void Start () {
+		// The scene that holds the timer spawns another each time it is entered; the kept one
+		// goes on alone.
+		if (instance != null) {
+			Destroy (gameObject);
+			return;
+		}
+		instance = this;
 		// Kept across scene loads so the countdown continues and OnLevelWasLoaded can show the
 		// gift.
 		DontDestroyOnLoad(transform.gameObject);

@@ -31,9 +31,8 @@ public class Hit_Object : AS_BulletHiter {
 	public void BlastObject(){
 		blastParticle.SetActive (true);
 		GetComponent<Rigidbody> ().mass = 100f;
-		// The field named radius is passed as the force and power as the radius, with an upward
-		// lift of 3.
-		GetComponent<Rigidbody> ().AddExplosionForce (radius, transform.position, power, 3.0f);
+		// power is the force and radius the reach, with an upward lift of 3.
+		GetComponent<Rigidbody> ().AddExplosionForce (power, transform.position, radius, 3.0f);
 		gameObject.GetComponent<MeshRenderer> ().material = objectBlastMaterial;
 		GetComponent<Rigidbody> ().AddForce (Vector3.up * 1000f);
 	}

@@ -43,7 +43,7 @@ public class Hit_Rdx : AS_BulletHiter {
 			objectBlasted = true;
 			blastParticle.SetActive (true);
 			GetComponent<Rigidbody> ().mass = 5f;
-			GetComponent<Rigidbody> ().AddExplosionForce (radius, transform.position, power, 3.0f);
+			GetComponent<Rigidbody> ().AddExplosionForce (power, transform.position, radius, 3.0f);
 			gameObject.GetComponent<MeshRenderer> ().material = objectBlastMaterial;
 			gameObject.GetComponent<MeshRenderer> ().enabled = false;
 			GetComponent<Rigidbody> ().AddForce (Vector3.up * 10f);
@@ -87,7 +87,7 @@ public class Hit_Rdx : AS_BulletHiter {
 			other.gameObject.GetComponent<Rigidbody> ().useGravity = true;
 			other.gameObject.GetComponent<BoxCollider> ().isTrigger = false;
 			other.gameObject.GetComponent<Rigidbody> ().mass = 1f;
-			other.gameObject.GetComponent<Rigidbody> ().AddExplosionForce (radius, transform.position, power, 3.0f);
+			other.gameObject.GetComponent<Rigidbody> ().AddExplosionForce (power, transform.position, radius, 3.0f);
 			other.gameObject.GetComponent<Rigidbody> ().AddForce (Vector3.up * 100f);
 			Invoke ("NormaliseObject",1.5f);
 		}

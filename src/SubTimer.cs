@@ -53,14 +53,14 @@ public class SubTimer : MonoBehaviour
               if (timeSpan.TotalSeconds <= 0)
               {
                   // Adds 2 energies plus one per full minuteToGo overdue, capped at 9 extra. With
-                  // 30 and 65 minutes overdue, i is 2 and 4 are added. Without
-                  // shouldContinuToNextTime the due time stays put, so this repeats on every
-                  // refresh.
-                  for(int i = 9; i > -1;i--)
+                  // 30 and 65 minutes overdue, i is 2 and 4 are added. They are added once per due
+                  // time, which is then kept under prefString + "Gained".
+                  for(int i = 9; i > -1 && PlayerPrefs.GetString(prefString + "Gained") != PlayerPrefs.GetString(prefString);i--)
                   {
                       if (timeSpan.TotalMinutes <= (minuteToGo * -i))
                       {
                         PlayerPrefs.SetInt("NoOfEnergies", PlayerPrefs.GetInt("NoOfEnergies") + i + 2);
+                        PlayerPrefs.SetString(prefString + "Gained", PlayerPrefs.GetString(prefString));
                         Debug.Log("Is it happening");
                         break;
                       }

@@ -138,16 +138,18 @@ public class EnemyTests : World
 		EnemyHideShoot soldier = Soldier<EnemyHideShoot> (Vector3.zero);
 		soldier.target = Make ("cover", null, new Vector3 (0, 0, 4)).transform;
 		soldier.speed = 4;
-		soldier.yRot = 90;
+		soldier.yRot = 270;
 		Host.Run (1);
 		Assert.Equal (Vector3.zero, soldier.transform.position);
 		GameManager.sendAlert = true;
+		Host.Frame ();
+		soldier.HurtAndShootAgain ();
 		Host.Run (1);
 		Assert.InRange (Vector3.Distance (soldier.transform.position, soldier.target.position), 0, 1);
 		Assert.Contains ("run", Triggers (soldier));
 		Assert.Contains ("shootIdle", Triggers (soldier));
-		Host.Run (2);
-		Assert.InRange (soldier.transform.localEulerAngles.y, 89, 90);
+		Host.Run (4);
+		Assert.InRange (soldier.transform.localEulerAngles.y, 270, 271);
 		Assert.False (soldier.isRunning);
 		Assert.Equal (2, Count (soldier, "shoot"));
 		Assert.Equal (100, Health);
@@ -169,15 +171,17 @@ public class EnemyTests : World
 		soldier.runningTarget = Make ("cover", null, new Vector3 (0, 0, 3)).transform;
 		soldier.speed = 2;
 		soldier.rotationSpeed = 2;
-		soldier.yRot = 90;
+		soldier.yRot = 270;
 		soldier.wayPointList = new Transform[] { Make ("next", null, new Vector3 (0, 0, 6)).transform };
 		soldier.area1TweenObj = soldier.wayPointList [0].gameObject;
 		Transform first = Make ("first", null, new Vector3 (4, 0, 6)).transform;
-		soldier.wayPointListArea2 = new Transform[] { first, Make ("second", null, new Vector3 (4, 0, 10)).transform };
+		soldier.wayPointListArea2 = new Transform[] { first, Make ("second", null, new Vector3 (4, 0, 30)).transform };
 		soldier.area2TweenObj = soldier.wayPointListArea2 [1].gameObject;
 		soldier.wayPointListArea3 = new Transform[0];
 		Host.Frame ();
 		GameManager.sendAlert = true;
+		Host.Frame ();
+		soldier.HurtAndShootAgain ();
 		Host.Run (1);
 		Assert.Equal (soldier.runningTarget.position, soldier.transform.position);
 		Host.Run (3.8f);
@@ -193,12 +197,15 @@ public class EnemyTests : World
 		Assert.Equal (96, Health);
 		Host.Run (4);
 		Assert.Equal (94, Health);
-		bool reached = false;
+		int plays = -1;
 		for (int i = 0; i < 1000 && soldier.area == 2; i++) {
 			Host.Frame ();
-			reached |= soldier.transform.position == first.position;
+			if (plays < 0 && soldier.transform.position == first.position) {
+				plays = fire.plays;
+				soldier.HurtAndShootAgain ();
+			}
 		}
-		Assert.True (reached);
+		Assert.Equal (plays, fire.plays);
 		Assert.Equal (3, soldier.area);
 	}
 
@@ -220,6 +227,25 @@ public class EnemyTests : World
 		Assert.Equal (plays, fire.plays);
 		Host.Run (1);
 		Assert.Equal (98, Health);
+	}
+
+	[Fact]
+	public void MachineGunnerRunsToItsPostTurnsAndStartsOneBurst ()
+	{
+		Level (5);
+		Add<AudioSource> ("enemyFire2");
+		EnemyMachineGun post = Soldier<EnemyMachineGun> (Vector3.zero);
+		post.target1 = Make ("post", null, new Vector3 (0, 0, 3)).transform;
+		post.speed = 4;
+		post.yRot = -90;
+		post.isRunning = true;
+		Host.Frame ();
+		GameManager.sendAlert = true;
+		Host.Run (2);
+		Assert.False (post.isRunning);
+		Assert.InRange (post.transform.localEulerAngles.y, 269, 271);
+		Host.Run (3);
+		Assert.Equal (6, Count (post, "shoot"));
 	}
 
 	[Fact]

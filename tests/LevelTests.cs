@@ -158,9 +158,13 @@ public class LevelTests : World
 	public void FreeGiftCountsDownAndPopsUpOnTheResultScreen ()
 	{
 		Level (1);
-		FreeGiftTimer timer = Add<FreeGiftTimer> ("gift");
-		timer.TimerGui = Add<UnityEngine.UI.Text> ("label");
-		timer.Seconds = 3;
+		Host.AddScene ("Menu", () => {
+			FreeGiftTimer gift = Add<FreeGiftTimer> ("gift");
+			gift.TimerGui = Add<UnityEngine.UI.Text> ("label", gift.transform);
+			gift.Seconds = 3;
+		});
+		UnityEngine.SceneManagement.SceneManager.LoadScene ("Menu");
+		FreeGiftTimer timer = Object.FindObjectOfType<FreeGiftTimer> ();
 		FreeGiftTimer.FreeGiftWon = false;
 		Host.Run (1.01f);
 		Assert.Equal ("0:02", timer.TimerGui.text);
@@ -181,5 +185,11 @@ public class LevelTests : World
 		Assert.False (popup.activeSelf);
 		Host.Run (0.2f);
 		Assert.True (popup.activeSelf);
+
+		UnityEngine.SceneManagement.SceneManager.LoadScene ("Menu");
+		FreeGiftTimer.FreeGiftWon = false;
+		Host.Run (3.1f);
+		Assert.False (FreeGiftTimer.FreeGiftWon);
+		Assert.Equal ("9:55", timer.TimerGui.text);
 	}
 }

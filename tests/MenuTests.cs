@@ -121,7 +121,7 @@ public class MenuTests : World
 		Host.Run (0.6f);
 		Assert.Equal (energies, PlayerPrefs.GetInt ("NoOfEnergies"));
 		Host.Run (0.5f);
-		Assert.Equal (reschedule ? energies : energies * 2, PlayerPrefs.GetInt ("NoOfEnergies"));
+		Assert.Equal (energies, PlayerPrefs.GetInt ("NoOfEnergies"));
 		Assert.Equal (reschedule ? "29:59" : "", timer.timeTextGui.text);
 	}
 

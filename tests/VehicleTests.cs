@@ -30,6 +30,8 @@ public class VehicleTests : World
 		Host.Run (0.5f);
 		Assert.True (Shake > 0);
 		Assert.Equal (92, Health);
+		Host.Run (7.1f);
+		Assert.Equal (84, Health);
 
 		hit.OnHit (new RaycastHit (), null);
 		Assert.Equal (84, hit.objectHealth);

@@ -229,6 +229,7 @@ namespace UnityEngine
 		public const float Deg2Rad = (float)(Math.PI / 180);
 		public const float Rad2Deg = (float)(180 / Math.PI);
 
+		public static float Abs (float f) { return Math.Abs (f); }
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 		public static float Cos (float f) { return (float)Math.Cos (f); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
