@@ -17,7 +17,7 @@ public class EnemyShoot : MonoBehaviour {
 		// Spawns nothing unless the player was within range at the last Update.
 		if (onRange)
 		{
-			Rigidbody instantiatedProjectile = Instantiate(projectile, transform.position+transform.forward, transform.rotation) as Rigidbody;
+			Rigidbody instantiatedProjectile = Instantiate(projectile, transform.position+transform.forward, transform.rotation);
 			// VelocityChange ignores mass; at 20 the bullet covers about 20 units before its 1 s
 			// destroy.
 			instantiatedProjectile.AddForce(transform.forward * bulletImpulse, ForceMode.VelocityChange);			

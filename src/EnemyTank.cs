@@ -13,7 +13,7 @@ public class EnemyTank : MonoBehaviour {
 		isAlert = false;
 		isActive = true;
 		// Int arguments pick the int overload, whose maximum is exclusive: 4 to 7 seconds.
-		randomShootTime = (int)Random.Range (4, 8);
+		randomShootTime = Random.Range (4, 8);
 	}
 
 	/// <summary>
@@ -35,7 +35,7 @@ public class EnemyTank : MonoBehaviour {
 			
 			Invoke("ShakeScreen", 0.5f);
 			
-			randomShootTime = (int)Random.Range (4, 8);
+			randomShootTime = Random.Range (4, 8);
 			
 			yield return new WaitForSeconds (randomShootTime);
 			GetComponentInChildren<EnemyShoot>().Shoot();
@@ -46,7 +46,7 @@ public class EnemyTank : MonoBehaviour {
 			
 			Invoke("ShakeScreen", 0.5f);
 			
-			randomShootTime = (int)Random.Range (4, 8);
+			randomShootTime = Random.Range (4, 8);
 			
 			yield return new WaitForSeconds (randomShootTime);
 			GetComponentInChildren<EnemyShoot>().Shoot();
@@ -57,7 +57,7 @@ public class EnemyTank : MonoBehaviour {
 			
 			Invoke("ShakeScreen", 0.5f);
 			
-			randomShootTime = (int)Random.Range (4, 8);
+			randomShootTime = Random.Range (4, 8);
 			
 			yield return new WaitForSeconds (randomShootTime);
 			

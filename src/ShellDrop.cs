@@ -32,8 +32,7 @@ public class ShellDrop : MonoBehaviour {
 		audiosource.PlayOneShot(Sounds[Random.Range (0 , Sounds.Length)]);
 		}
 		if(ParticleHit){
-		GameObject splash;
-		splash = Instantiate(ParticleHit,transform.position,transform.rotation) as GameObject;
+		GameObject splash = Instantiate(ParticleHit,transform.position,transform.rotation);
 		// Each landing spawns its own effect, which is removed after 3 seconds.
 		Destroy(splash, 3);
 		}

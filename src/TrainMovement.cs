@@ -39,7 +39,7 @@ public class TrainMovement : MonoBehaviour
 	}
 
 	void ActivateArea(){
-		allEnemies[(int)currentArea].SetActive(true);
+		allEnemies[currentArea].SetActive(true);
 		gameObject.GetComponent<TrainMovement>().enabled =true;
 		currentArea +=1;
 		GameManager.sendAlert = true;
