@@ -70,7 +70,7 @@ public class ButtonEventCaller : MonoBehaviour
             }
             else
             {
-                defaultScale = new Vector3(currentButton.transform.localScale.x, currentButton.transform.localScale.y, currentButton.transform.localScale.z);
+                defaultScale = currentButton.transform.localScale;
                 // Grows each axis by 0.1, e.g. (1,1,1) becomes (1.1,1.1,1.1).
                 clickScale = new Vector3(defaultScale.x + 0.1f, defaultScale.y + 0.1f, defaultScale.z + 0.1f);
                 currentButton.transform.localScale = clickScale;

@@ -28,7 +28,7 @@ public class ClaimButton : MonoBehaviour
         clickColor = new Color(1, 1, 0.5f, 0.5f);
         // Captured once at Start, so later scale changes are not restored on release. Example:
         // (2,2,1) presses to (2.1,2.1,1.1).
-        defaultScale = new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z);
+        defaultScale = transform.localScale;
         clickScale = new Vector3(defaultScale.x + 0.1f, defaultScale.y + 0.1f, defaultScale.z + 0.1f);
         // Stays null when the scene has no ButtonEventCaller.
         if (FindObjectOfType<ButtonEventCaller>())

@@ -14,14 +14,14 @@ public class CursorRotationSegment : MonoBehaviour
     {
         cam = GameObject.Find("Camera").GetComponent<Camera>();
         // Expects the camera two levels below the RotationController object.
-        orbitCameraComponent = (cam.transform.parent.parent).GetComponent<RotationController>();
+        orbitCameraComponent = cam.transform.parent.parent.GetComponent<RotationController>();
     }
 
     void LateUpdate()
     {
         // Copies the parent's local angles each frame after movement, so the segment matches the
         // camera pivot's rotation.
-        rotateSegment.transform.localEulerAngles = new Vector3(cam.transform.parent.transform.localEulerAngles.x, cam.transform.parent.transform.localEulerAngles.y, cam.transform.parent.transform.localEulerAngles.z);
+        rotateSegment.localEulerAngles = cam.transform.parent.localEulerAngles;
 
 
     }

@@ -49,8 +49,8 @@ public class EnemyHideShoot : MonoBehaviour {
 			Myself.GetComponent<Animator> ().SetTrigger ("shootIdle");
 			GetComponent<BodyRotateSegmentEnemy> ().enabled = true;
 			// Accepts a facing within a degree of yRot, on either side.
-			if (Mathf.DeltaAngle (yRot, transform.transform.localEulerAngles.y) <= 1) {
-				if (Mathf.DeltaAngle (yRot, transform.transform.localEulerAngles.y) >= -1) {
+			if (Mathf.DeltaAngle (yRot, transform.localEulerAngles.y) <= 1) {
+				if (Mathf.DeltaAngle (yRot, transform.localEulerAngles.y) >= -1) {
 					isRunning = false;
 					StopCoroutine ("StartShooting");
 					StartCoroutine ("StartShooting");

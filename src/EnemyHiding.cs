@@ -109,8 +109,8 @@ public class EnemyHiding : MonoBehaviour
 			GetComponent<BodyRotateSegmentEnemy> ().enabled = true;
 			// The shooting cycle starts only once local yaw is within a degree of yRot, on either
 			// side.
-			if (Mathf.DeltaAngle (yRot, transform.transform.localEulerAngles.y) <= 1) {
-				if (Mathf.DeltaAngle (yRot, transform.transform.localEulerAngles.y) >= -1) {
+			if (Mathf.DeltaAngle (yRot, transform.localEulerAngles.y) <= 1) {
+				if (Mathf.DeltaAngle (yRot, transform.localEulerAngles.y) >= -1) {
 					isRunning = false;
 					StartCoroutine ("StartShooting");
 
