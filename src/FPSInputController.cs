@@ -123,19 +123,14 @@ public class FPSInputController : MonoBehaviour {
             {
                     if (Firetouch.phase == TouchPhase.Began)
                     {
-                        Rect r = ShootingBtn.GetScreenRect();
-                        Touch t = Firetouch;
                         // Shoot and Zoom can both fire from one touch when the button rectangles
                         // overlap, and again through touchShoot and touchZoom further down in the
                         // same frame.
-                        if (r.Contains(t.position))
+                        if (ShootingBtn.GetScreenRect().Contains(Firetouch.position))
                         {
                             gunHanddle.Shoot();
                         }
-                        Rect m_rect = ZommingBtn.GetScreenRect();
-
-                        Touch m_touch = Firetouch;
-                        if (m_rect.Contains(m_touch.position))
+                        if (ZommingBtn.GetScreenRect().Contains(Firetouch.position))
                         {
                             gunHanddle.Zoom();
 
