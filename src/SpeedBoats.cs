@@ -4,7 +4,7 @@ public class SpeedBoats : MonoBehaviour {
 	public Transform[] wayPointList;
 	public int currentWayPoint =0;
 	private Transform targetWayPoint;
-	private Vector3 targetRotation;
+	private Vector3 targetPosition;
 	public float speed = 4.0f;
 	public float rotationSpeed =10.0f;
 	// Use this for initialization
@@ -28,7 +28,7 @@ public class SpeedBoats : MonoBehaviour {
 	}
 	void walk(){
 		
-		targetRotation = new Vector3 (targetWayPoint.position.x, targetWayPoint.position.y, targetWayPoint.position.z);
+		targetPosition = targetWayPoint.position;
 		
 		
 		transform.forward = Vector3.RotateTowards(transform.forward, targetWayPoint.position-transform.position, rotationSpeed*Time.deltaTime, .1f);

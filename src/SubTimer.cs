@@ -70,8 +70,8 @@ public class SubTimer : MonoBehaviour
                       // Reschedules from now, so time already overdue is not carried into the next
                       // period.
                       TimeSpan hoursToAdd = new TimeSpan(hoursToGo, minuteToGo, secondsToGo);
-                      DateTime hoursToAdd2 = System.DateTime.Now + hoursToAdd;
-                      PlayerPrefs.SetString(prefString, hoursToAdd2.ToString());
+                      DateTime nextDueTime = System.DateTime.Now + hoursToAdd;
+                      PlayerPrefs.SetString(prefString, nextDueTime.ToString());
                       UpdateStuff();
                 }
                   else
@@ -98,8 +98,8 @@ public class SubTimer : MonoBehaviour
     void StartNextTime()
     {
         TimeSpan hoursToAdd = new TimeSpan(hoursToGo, minuteToGo, secondsToGo);
-        DateTime hoursToAdd2 = System.DateTime.Now + hoursToAdd;
-        PlayerPrefs.SetString(prefString, hoursToAdd2.ToString());
+        DateTime nextDueTime = System.DateTime.Now + hoursToAdd;
+        PlayerPrefs.SetString(prefString, nextDueTime.ToString());
         SayTimeReset();
     }
 
